@@ -1,0 +1,24 @@
+using UnityEngine;
+using System.IO;
+using System.Collections.Generic;
+using System.Reflection;
+
+public class FolferDirect : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		Debug.Log("123");
+		// Logs the names of files in the directory that holds the executing assembly.
+		string path = Assembly.GetExecutingAssembly().Location;
+		DirectoryInfo path1 = new DirectoryInfo(Path.GetDirectoryName(path));
+		List<string> ss = new List<string>();
+		foreach (var file in path1.GetFiles()) {
+			Debug.Log(file.Name);
+		}
+	}
+
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
