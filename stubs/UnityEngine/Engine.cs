@@ -79,7 +79,6 @@ namespace UnityEngine
 			}
 			foreach (var c in coroutines.ToList ()) {
 				if (!c.owner || !c.owner.gameObject.activeInHierarchy) { coroutines.Remove (c); continue; }
-				if (c.waitFor is WWW www && !www.isDone) continue;
 				if (c.waitFor is Coroutine inner && !inner.done) continue;
 				StepCoroutine (c);
 				if (c.done) coroutines.Remove (c);
@@ -147,6 +146,8 @@ namespace UnityEngine
 					IEnumerator top = c.stack.Peek ();
 					if (!top.MoveNext ()) { c.stack.Pop (); continue; }
 					if (top.Current is IEnumerator nested) { c.stack.Push (nested); continue; }
+					// A WWW that is done already does not wait; null waits a frame.
+					if (top.Current is WWW www && www.isDone) continue;
 					c.waitFor = top.Current;
 					return;
 				}
