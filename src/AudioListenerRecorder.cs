@@ -30,7 +30,7 @@ public class AudioListenerRecorder : MonoBehaviour {
   public void StopRecording () {
     if (recOutput) {
       recOutput = false;
-      record = AudioClip.Create ("recorded", buffer.Count, 2, outputRate, false, false);
+      record = AudioClip.Create ("recorded", buffer.Count / 2, 2, outputRate, false, false);
       record.SetData (buffer.ToArray (), 0);
       SaveRecord ();
       record = null;

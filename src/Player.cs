@@ -233,6 +233,7 @@ public class Player : MonoBehaviour
 					all_audio.clip = clip;
 					Debug.Log (clip.name);
 				}
+				ui_play.GetComponent<Btn_soundbottom>()._isFile = true;
 
 				if(tracksToAdd <= 0) updateScrollView = 1;
 			}
