@@ -53,6 +53,19 @@ public static class Scenes
 		return Add<AudioSource> (go, s => s.clip = AudioClip.Create (clipName, 44100, 2, 44100, false, false));
 	}
 
+	/// <summary>A dialog's root, which scales open as it starts, and its clickable background.</summary>
+	static GameObject Dialog (string name, GameObject parent, string background, out UIButton backgroundButton)
+	{
+		GameObject dialog = Obj (name, parent);
+		Add<UIWidget> (dialog);
+		Add<TweenScale> (dialog, t => t.from = Vector3.zero);
+		GameObject bg = Obj (background, dialog);
+		Add<UITexture> (bg);
+		backgroundButton = Add<UIButton> (bg);
+		Add<BoxCollider> (bg);
+		return dialog;
+	}
+
 	static GameObject MainCamera ()
 	{
 		GameObject camera = Obj ("Main Camera", null);
@@ -235,13 +248,7 @@ public static class Scenes
 
 	static GameObject FileDialogPrefab (GameObject prefabs, GameObject fileItem)
 	{
-		GameObject dialog = Obj ("File_dialog", prefabs);
-		Add<UIWidget> (dialog);
-		Add<TweenScale> (dialog, t => t.from = Vector3.zero);
-		GameObject background = Obj ("Background", dialog);
-		Add<UITexture> (background);
-		Add<UIButton> (background);
-		Add<BoxCollider> (background);
+		GameObject dialog = Dialog ("File_dialog", prefabs, "Background", out UIButton background);
 		GameObject scroll = Obj ("Scroll_view", dialog);
 		Add<UIScrollView> (scroll);
 		var grid = Add<UIGrid> (Obj ("Grid", scroll));
@@ -250,7 +257,7 @@ public static class Scenes
 		GameObject cancel = Button ("Btn_cancel", dialog, "btn_cancel");
 		Add<UIOpenFileDialog> (dialog, d => {
 			d.ui_grid = grid; d.fileItem_prefab = fileItem; d.scroll_bar = bar;
-			d.mCancel = cancel.GetComponent<UIButton> (); d.mBackgroud = background.GetComponent<UIButton> ();
+			d.mCancel = cancel.GetComponent<UIButton> (); d.mBackgroud = background;
 		});
 		return dialog;
 	}
@@ -320,35 +327,23 @@ public static class Scenes
 		Add<UIViewport> (viewport, v => { v.topLeft = topLeft.transform; v.bottomRight = bottomRight.transform; });
 		Add<Btn_round1> (Button ("Btn_round1", null, "round_1"));
 
-		GameObject progress = Obj ("Progress_dialog", null);
-		Add<UIWidget> (progress);
-		Add<TweenScale> (progress, t => t.from = Vector3.zero);
-		GameObject progressBg = Obj ("Progress_background", progress);
-		Add<UITexture> (progressBg);
-		Add<UIButton> (progressBg);
-		Add<BoxCollider> (progressBg);
+		GameObject progress = Dialog ("Progress_dialog", null, "Progress_background", out UIButton progressBg);
 		GameObject spinner = Obj ("Progress_spinner", progress);
 		Add<UISprite> (spinner, s => s.spriteName = "progress");
 		var rotation = Add<TweenRotation> (spinner);
 		UILabel progressLabel = Label ("Progress_label", progress, "");
 		Add<UILoadingProgress> (progress, p => {
-			p.progress = rotation; p.mBackgroud = progressBg.GetComponent<UIButton> (); p.label = progressLabel;
+			p.progress = rotation; p.mBackgroud = progressBg; p.label = progressLabel;
 			p.onShow = new System.Collections.Generic.List<EventDelegate> (); p.onCancel = new System.Collections.Generic.List<EventDelegate> ();
 		});
 
-		GameObject module = Obj ("Module_dialog", null);
-		Add<UIWidget> (module);
-		Add<TweenScale> (module, t => t.from = Vector3.zero);
-		GameObject moduleBg = Obj ("Module_background", module);
-		Add<UITexture> (moduleBg);
-		Add<UIButton> (moduleBg);
-		Add<BoxCollider> (moduleBg);
+		GameObject module = Dialog ("Module_dialog", null, "Module_background", out UIButton moduleBg);
 		GameObject module1 = Button ("Module_1", module, "module_1");
 		GameObject module2 = Button ("Module_2", module, "module_2");
 		GameObject moduleCancel = Button ("Module_cancel", module, "btn_cancel");
 		Add<UIModuleDialog> (module, d => {
 			d.mButtons = new [] { module1.GetComponent<UIButton> (), module2.GetComponent<UIButton> () };
-			d.mCancel = moduleCancel.GetComponent<UIButton> (); d.mBackgroud = moduleBg.GetComponent<UIButton> ();
+			d.mCancel = moduleCancel.GetComponent<UIButton> (); d.mBackgroud = moduleBg;
 		});
 
 		Add<TestEq> (Obj ("TestEq", null), t => t.mixer = new AudioMixerGroup ());
