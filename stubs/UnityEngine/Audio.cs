@@ -74,7 +74,7 @@ namespace UnityEngine
 		public void Stop () { playing = false; position = 0; }
 
 		/// <summary>Magnitudes of numSamples bins of a DFT of 2 × numSamples samples of the channel from
-		/// the play position, windowed; zeros while the source is silent.</summary>
+		/// the play position, Blackman-Harris windowed or not; zeros while the source is silent.</summary>
 		public float[] GetSpectrumData (int numSamples, int channel, FFTWindow window)
 		{
 			var result = new float[numSamples];
@@ -102,14 +102,9 @@ namespace UnityEngine
 
 		static double Window (FFTWindow window, int i, int n)
 		{
+			if (window != FFTWindow.BlackmanHarris) return 1;
 			double t = 2 * Math.PI * i / (n - 1);
-			switch (window) {
-			case FFTWindow.Hanning: return 0.5 - 0.5 * Math.Cos (t);
-			case FFTWindow.Hamming: return 0.54 - 0.46 * Math.Cos (t);
-			case FFTWindow.Blackman: return 0.42 - 0.5 * Math.Cos (t) + 0.08 * Math.Cos (2 * t);
-			case FFTWindow.BlackmanHarris: return 0.35875 - 0.48829 * Math.Cos (t) + 0.14128 * Math.Cos (2 * t) - 0.01168 * Math.Cos (3 * t);
-			default: return 1;
-			}
+			return 0.35875 - 0.48829 * Math.Cos (t) + 0.14128 * Math.Cos (2 * t) - 0.01168 * Math.Cos (3 * t);
 		}
 
 		/// <summary>Mixes one frame of the playing sources (× volume, stereo, interleaved) and hands it to

@@ -116,7 +116,6 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int index) { return children [index]; }
 		public Transform FindChild (string name) { return children.FirstOrDefault (c => c.name == name); }
-		public Transform Find (string name) { return FindChild (name); }
 		public IEnumerator GetEnumerator () { return children.ToList ().GetEnumerator (); }
 
 		/// <summary>World position: the parents' positions and scales applied, rotation left out.</summary>

@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
-		public override string ToString () { return string.Format ("({0:0.##}, {1:0.##})", x, y); }
 	}
 
 	public struct Vector3
@@ -16,7 +15,6 @@ namespace UnityEngine
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
-		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
 		public override string ToString () { return string.Format ("({0:0.##}, {1:0.##}, {2:0.##})", x, y, z); }
 	}
 
@@ -29,7 +27,7 @@ namespace UnityEngine
 
 	public struct Quaternion
 	{
-		public float x, y, z, w;
+		public float w;
 		public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
 	}
 
@@ -60,20 +58,13 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI;
 		public static float Abs (float f) { return Math.Abs (f); }
-		public static float Min (float a, float b) { return Math.Min (a, b); }
-		public static float Max (float a, float b) { return Math.Max (a, b); }
 		public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static int Clamp (int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01 (float v) { return Clamp (v, 0f, 1f); }
 		public static float Pow (float f, float p) { return (float)Math.Pow (f, p); }
 		public static float Sqrt (float f) { return (float)Math.Sqrt (f); }
-		public static float Sin (float f) { return (float)Math.Sin (f); }
-		public static float Cos (float f) { return (float)Math.Cos (f); }
-		public static float Exp (float f) { return (float)Math.Exp (f); }
 		public static int RoundToInt (float f) { return (int)Math.Round (f); }
-		public static int FloorToInt (float f) { return (int)Math.Floor (f); }
 	}
 
 	[AttributeUsage (AttributeTargets.Field)]
@@ -85,7 +76,7 @@ namespace UnityEngine
 	public class AddComponentMenu : Attribute { public AddComponentMenu (string menu) { } }
 
 	public enum KeyCode { None, Escape }
-	public enum FFTWindow { Rectangular, Triangle, Hamming, Hanning, Blackman, BlackmanHarris }
+	public enum FFTWindow { Rectangular, BlackmanHarris }
 	public enum AudioType { UNKNOWN, MPEG, WAV }
 	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, Android, LinuxPlayer }
 }
