@@ -25,14 +25,12 @@ public class MicrophoneRecord : MonoBehaviour {
 		if (recording == null)
 			return;
 
-		// A recording that reached its end by itself is kept whole.
-		int length = Microphone.IsRecording(null) ? Microphone.GetPosition(null) : recording.samples;
+		int length = Microphone.GetPosition(null);
 		Microphone.End(null);
 
 		AudioClip source = recording;
 		recording = null;
 
-		length = System.Math.Min(length, source.samples);
 		if (length <= 0)
 			return;
 
@@ -49,10 +47,5 @@ public class MicrophoneRecord : MonoBehaviour {
 		clip.SetData(stereo, 0);
 
 		GetComponent<SaveRecFiile>().SaveCurrentTrack(clip);
-	}
-
-	void OnDestroy() {
-		if (recording != null)
-			Microphone.End(null);
 	}
 }
