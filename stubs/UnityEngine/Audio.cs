@@ -155,7 +155,6 @@ namespace UnityEngine
 		}
 
 		public static int GetPosition (string deviceName) { return recording ? (int)position : 0; }
-		public static bool IsRecording (string deviceName) { return recording; }
 		public static void End (string deviceName) { recording = null; }
 
 		internal static void Advance (int outputFrames)

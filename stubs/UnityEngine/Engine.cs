@@ -79,7 +79,6 @@ namespace UnityEngine
 			}
 			foreach (var c in coroutines.ToList ()) {
 				if (!c.owner || !c.owner.gameObject.activeInHierarchy) { coroutines.Remove (c); continue; }
-				if (c.waitFor is Coroutine inner && !inner.done) continue;
 				StepCoroutine (c);
 				if (c.done) coroutines.Remove (c);
 			}
@@ -148,7 +147,6 @@ namespace UnityEngine
 					if (top.Current is IEnumerator nested) { c.stack.Push (nested); continue; }
 					// A WWW that is done already does not wait; null waits a frame.
 					if (top.Current is WWW www && www.isDone) continue;
-					c.waitFor = top.Current;
 					return;
 				}
 			} catch (Exception e) {

@@ -134,7 +134,6 @@ namespace UnityEngine
 	{
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator> ();
 		internal MonoBehaviour owner;
-		internal object waitFor;
 		internal bool done;
 	}
 
