@@ -11,15 +11,16 @@ public class Btn_control_Click : MonoBehaviour {
 		Camera.main.GetComponent<EnabelCollayder>().EnCollayder();
 		
 	UISprite _myBtn=GetComponent<UISprite>();
+	bool wasOnClick=isOnClick;
 	
 	// Every control button in allControl is reset to its disabled sprite before this one's sprite
-	// is set.
+	// is set; a click on the button that was on turns it off.
 	foreach(Btn_control_Click _control in allControl.GetComponentsInChildren<Btn_control_Click>()){
 		_control.isOnClick=false;
 		_control.GetComponent<UIButton>().normalSprite=_control.GetComponent<UIButton>().disabledSprite;
 		
 	}
-		if(!isOnClick){
+		if(!wasOnClick){
 		_myBtn.GetComponent<UIButton>().normalSprite=_myBtn.GetComponent<UIButton>().pressedSprite;
 		isOnClick=true;
 		}else{
