@@ -18,8 +18,7 @@ public class MicrophoneRecord : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Ends the microphone and saves the samples recorded so far, as stereo (each sample on both
-	/// channels), since the WAV header SaveRecFiile writes is always stereo.
+	/// Ends the microphone and saves the samples recorded so far, in the microphone's channels.
 	/// </summary>
 	public void StopRecording() {
 		if (recording == null)
@@ -37,14 +36,8 @@ public class MicrophoneRecord : MonoBehaviour {
 		float[] recorded = new float[length * source.channels];
 		source.GetData(recorded, 0);
 
-		float[] stereo = new float[length * 2];
-		for (int i = 0; i < length; i++) {
-			stereo[2 * i] = recorded[i * source.channels];
-			stereo[2 * i + 1] = recorded[i * source.channels + (source.channels > 1 ? 1 : 0)];
-		}
-
-		AudioClip clip = AudioClip.Create("microphone", length, 2, source.frequency, false, false);
-		clip.SetData(stereo, 0);
+		AudioClip clip = AudioClip.Create("microphone", length, source.channels, source.frequency, false, false);
+		clip.SetData(recorded, 0);
 
 		GetComponent<SaveRecFiile>().SaveCurrentTrack(clip);
 	}

@@ -35,6 +35,7 @@ public class SaveRecFiile : MonoBehaviour
     public GameObject saveLocation_prefab;
 
 	private Int32 pintOutputRate = 0; // частота аудиозаписи
+	private UInt16 pintChannels = 2; // каналы аудиозаписи
 
 	private FileStream fileStream; // запись в файл
 
@@ -152,9 +153,10 @@ public class SaveRecFiile : MonoBehaviour
     {
         Debug.Log ("Export to wav started: " + path);
 
-        // The header's sample rate comes from the clip, so it must be set before the first
-        // WriteHeader.
+        // The header's sample rate and channels come from the clip, so they must be set before the
+        // first WriteHeader.
         pintOutputRate = clip.frequency;
+        pintChannels = (UInt16)clip.channels;
 
         // создаем поток
         try
@@ -163,9 +165,12 @@ public class SaveRecFiile : MonoBehaviour
             // записываем заголовок 44 байта
             WriteHeader(0);
         }
-        catch (IOException e)
+        catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
         {
             Debug.LogException(e);
+            // Nothing is saved: the cleared path tells the caller so.
+            this.path = "";
+            yield break;
         }
 
          // записываем данные клипа
@@ -277,24 +282,23 @@ public class SaveRecFiile : MonoBehaviour
         Byte[] subChunk1 = BitConverter.GetBytes(16); // Количество байт в оставшейся части подцепочки, начиная со следующего поля. Для PCM равно 16.
         fileStream.Write(subChunk1, 0, 4);
 
-        UInt16 two = 2;
         UInt16 one = 1;
 
         Byte[] audioFormat = BitConverter.GetBytes(one); // Аудио формат. Для PCM (показывает, что нет сжатия) = 1.
         fileStream.Write(audioFormat, 0, 2);
 
-        // The channel count is fixed at 2 here. byteRate and blockAlign below assume the same.
-        Byte[] numChannels = BitConverter.GetBytes(two); // Количество аудио каналов.
+        // The clip's channel count. byteRate and blockAlign below follow it.
+        Byte[] numChannels = BitConverter.GetBytes(pintChannels); // Количество аудио каналов.
         fileStream.Write(numChannels, 0, 2);
 
         Byte[] sampleRate = BitConverter.GetBytes(pintOutputRate); // Частота дискретизации аудио.
         fileStream.Write(sampleRate, 0, 4);
 
-        // 2 channels × 2 bytes per sample, so 44100 Hz gives 176400.
-        Byte[] byteRate = BitConverter.GetBytes(pintOutputRate * 4); // Количество потоковых байт в секунду.
+        // Channels × 2 bytes per sample, so stereo at 44100 Hz gives 176400.
+        Byte[] byteRate = BitConverter.GetBytes(pintOutputRate * pintChannels * 2); // Количество потоковых байт в секунду.
         fileStream.Write(byteRate, 0, 4);
 
-        UInt16 blockAlign = (ushort)(two * 2); // Количество байт для одного отсчета, включая все каналы.
+        UInt16 blockAlign = (ushort)(pintChannels * 2); // Количество байт для одного отсчета, включая все каналы.
         Byte[] blockAlignBytes = BitConverter.GetBytes(blockAlign);
         fileStream.Write(blockAlignBytes, 0, 2);
 
