@@ -51,10 +51,11 @@ public class UILoadingProgress : MonoBehaviour
 	{
 		TweenScale tScale = GetComponent<TweenScale>();
 		
-		// The gameObject is captured here so that the tween callback destroys this dialog.
+		// The gameObject is captured here so that the tween callback destroys this dialog. Set
+		// replaces the onShow delegate, so closing does not show the dialog again.
 		GameObject go = gameObject;
 		
-		EventDelegate.Add(tScale.onFinished, ()=>
+		EventDelegate.Set(tScale.onFinished, ()=>
 		{
 			EventDelegate.Execute(onCancel);
 			
