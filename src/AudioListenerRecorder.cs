@@ -11,6 +11,7 @@ public class AudioListenerRecorder : MonoBehaviour {
   int bufferSize;
   int numBuffers;
   List<float> buffer;
+  readonly object bufferLock = new object ();
   public AudioSource _fileSave;
   void Awake () {
     // Fixed rate so the clip built in StopRecording matches the captured samples.
@@ -29,7 +30,8 @@ public class AudioListenerRecorder : MonoBehaviour {
 
   public void StopRecording () {
     if (recOutput) {
-      recOutput = false;
+      // Taken with the audio thread's lock, so no block is added while the buffer is copied or after.
+      lock (bufferLock) recOutput = false;
       record = AudioClip.Create ("recorded", buffer.Count / 2, 2, outputRate, false, false);
       record.SetData (buffer.ToArray (), 0);
       SaveRecord ();
@@ -51,9 +53,11 @@ public class AudioListenerRecorder : MonoBehaviour {
   /// Adds every interleaved sample of each block while recording.
   /// </summary>
   void OnAudioFilterRead (float [] data, int channels) {
-    if (recOutput) {
-      foreach (var f in data) {
-        buffer.Add (f);
+    lock (bufferLock) {
+      if (recOutput) {
+        foreach (var f in data) {
+          buffer.Add (f);
+        }
       }
     }
   }
