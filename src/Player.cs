@@ -75,8 +75,9 @@ public class Player : MonoBehaviour
 
 		}
 		// The index is read before tracks.Remove, while the track is still listed. If it is the
-		// loaded track, its clip and times are cleared.
-		if(tracks.IndexOf(track)==trackIndex)
+		// loaded track, its clip and times are cleared and nothing stays selected.
+		int index = tracks.IndexOf(track);
+		if(index==trackIndex)
 		{
 			PlayPause();
 			GetComponent<AudioSource>().clip = null;
@@ -85,6 +86,8 @@ public class Player : MonoBehaviour
 
 		Destroy(track.gameObject);
 		tracks.Remove(track);
+		if(index==trackIndex) trackIndex = -1;
+		else if(index < trackIndex) trackIndex--;
 		updateScrollView = 1;
 	}
 
@@ -135,7 +138,10 @@ public class Player : MonoBehaviour
 		playing = !GetComponent<AudioSource>().isPlaying;
 
 		if(playing)
+		{
 			GetComponent<AudioSource>().time = currentTime;
+			GetComponent<AudioSource>().Play();
+		}
 		else
 		{
 			
