@@ -31,6 +31,11 @@ public class UIOpenFileDialog : MonoBehaviour {
 	private int doAlpha;
 	
 	/// <summary>
+	/// Set by the first close, so a later tap while the closing tween plays does nothing.
+	/// </summary>
+	private bool closing;
+	
+	/// <summary>
 	/// On select file
 	/// </summary>
 	public List<EventDelegate> onFileSelected = new List<EventDelegate>();
@@ -82,6 +87,8 @@ public class UIOpenFileDialog : MonoBehaviour {
 	
 	private void OnCancel()
 	{
+		if(closing) return;
+		closing = true;
 		TweenScale tScale = GetComponent<TweenScale>();
 		
 		GameObject go = gameObject;
@@ -180,6 +187,7 @@ public class UIOpenFileDialog : MonoBehaviour {
 							//register file onclick
 					        EventDelegate.Add(file.onClick, ()=>
 					         {
+					             if(closing) return;
 					             filePath = file.gameObject.name;
 					             EventDelegate.Execute(onFileSelected);
 								 
@@ -197,8 +205,9 @@ public class UIOpenFileDialog : MonoBehaviour {
 		{
 			Debug.LogException(er);
 			
-			// When a folder can't be read, its parent is shown instead.
-			DirLoad(UpFolder(scr_path));
+			// When a folder can't be read, its parent is shown instead; the top folder has none.
+			if(upFolder != scr_path)
+				DirLoad(upFolder);
 		}
 	}
 	
