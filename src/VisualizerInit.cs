@@ -141,7 +141,7 @@ public class VisualizerInit : MonoBehaviour {
 				if(V_value_sum >= (float)(j+1)/V_xnum){
 					Obj_clone[i,j].GetComponent<UISprite>().alpha = 1;
 				}else{
-					Obj_clone[i,j].GetComponent<UISprite>().alpha = V_value_sum - ((float)j/(float)V_xnum)*V_value_sum;
+					Obj_clone[i,j].GetComponent<UISprite>().alpha = (V_value_sum - (float)j/(float)V_xnum)*V_xnum;
 					isEnd = true;
 				}
 			}
