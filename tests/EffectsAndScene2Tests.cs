@@ -256,6 +256,22 @@ public class Scene2Tests
 	}
 
 	[Fact]
+	public void ClosingTheProgressDialogCancelsItWithoutShowingItAgain ()
+	{
+		using (var s = new Session ("scene2")) {
+			// The dialog has shown by the end of the start; closing runs onCancel and not onShow.
+			var dialog = Session.Get<UILoadingProgress> ("Progress_dialog");
+			int shown = 0, cancelled = 0;
+			EventDelegate.Add (dialog.onShow, () => shown++);
+			EventDelegate.Add (dialog.onCancel, () => cancelled++);
+			dialog.Close ();
+			s.Run ("wait 0.05");
+			Assert.Equal ((0, 1), (shown, cancelled));
+			Assert.Null (GameObject.Find ("Progress_dialog"));
+		}
+	}
+
+	[Fact]
 	public void BackKeyRunsOnlyTheLastActionAndKeepsIt ()
 	{
 		using (var s = new Session ("scene2")) {

@@ -113,6 +113,11 @@ public class Scene1Tests
 			s.Run ("click Btn_bottom_1");
 			Assert.True (Sources ("Btn_bottom_1") [0].isPlaying);
 			Assert.Equal ("btn_active", Session.Sprite ("Btn_bottom_1"));
+			// A second click on the mode that is on turns it off: the pads play again.
+			s.Run ("click Round_4", "click Round_4", "click Btn_bottom_2");
+			Assert.Equal ("round_4", Session.Sprite ("Round_4"));
+			Assert.True (Sources ("Btn_bottom_2") [0].isPlaying);
+			Assert.False (Sources ("Btn_bottom_2") [0].loop);
 		}
 	}
 
@@ -354,6 +359,37 @@ public class Scene1Tests
 		Assert.Equal (b.Length - 8, i32 (4));
 		Assert.Equal (b.Length - 44, i32 (40));
 		Assert.InRange (i32 (40), 170000, 185000);
+	}
+
+	[Fact]
+	public void MonoClipIsSavedWithAMonoHeader ()
+	{
+		Directory.CreateDirectory ("/sdcard/Music");
+		using (var s = new Session ()) {
+			AudioClip clip = AudioClip.Create ("mono", 44100, 1, 44100, false, false);
+			Session.Get<SaveRecFiile> ("Main Camera").SaveCurrentTrack (clip);
+			s.Run ("wait 0.1");
+		}
+		byte[] b = File.ReadAllBytes (Track);
+		Assert.Equal (new [] { 1, 44100, 88200, 2 }, new [] { (int)BitConverter.ToInt16 (b, 22), BitConverter.ToInt32 (b, 24), BitConverter.ToInt32 (b, 28), BitConverter.ToInt16 (b, 32) });
+		Assert.Equal (88200, b.Length - 44);
+	}
+
+	[Fact]
+	public void RecordingWithoutTheMusicFolderShowsNoPathAndFailsNoFurther ()
+	{
+		Directory.CreateDirectory ("/sdcard/Music");
+		Directory.Move ("/sdcard/Music", "/sdcard/Music.aside");
+		try {
+			using (var s = new Session ()) {
+				string output = s.Run ("click Btn_rec", "wait 0.5", "click Btn_rec", "wait 0.1");
+				Assert.Contains ("DirectoryNotFoundException", output);
+				Assert.DoesNotContain ("NullReferenceException", output);
+				Assert.Equal ("", Session.Get<UILabel> ("Label_save").text);
+			}
+		} finally {
+			Directory.Move ("/sdcard/Music.aside", "/sdcard/Music");
+		}
 	}
 
 	[Fact]
