@@ -82,12 +82,12 @@ public class Player : MonoBehaviour
 			PlayPause();
 			GetComponent<AudioSource>().clip = null;
 			currentTime = totalTime = 0;
+			trackIndex = -1;
 		}
 
 		Destroy(track.gameObject);
 		tracks.Remove(track);
-		if(index==trackIndex) trackIndex = -1;
-		else if(index < trackIndex) trackIndex--;
+		if(index < trackIndex) trackIndex--;
 		updateScrollView = 1;
 	}
 
