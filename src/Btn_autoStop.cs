@@ -41,16 +41,12 @@ public class Btn_autoStop : MonoBehaviour
             // The variation number (1–5) from _positionTxt selects _sonds index 0–4, so the label
             // must parse as an integer. Every direct child needs a Btn_soundbottom and at least
             // one child.
-            if (btnScript._sonds[Int32.Parse(_positionTxt.GetComponent<UILabel>().text)-1].isPlaying == false){
+            if (btnScript._sonds[Int32.Parse(_positionTxt.text)-1].isPlaying == false){
                 if (btnScript._isLoop){
-                        var spr = btnScript.GetComponent<UIButton>();
-                        var tName = "3 scr_btn_not active_with icon";
-                    btnScript.GetComponent<UISprite>().atlas.texture.name = spr.normalSprite = tName;
+                    btnScript.GetComponent<UISprite>().atlas.texture.name = btnScript.GetComponent<UIButton>().normalSprite = "3 scr_btn_not active_with icon";
                     
                 }else{
-                        var spr = btnScript.GetComponent<UIButton>();
-                        var tName = "btn_not active";
-                    btnScript.GetComponent<UISprite>().atlas.texture.name = spr.normalSprite = tName;
+                    btnScript.GetComponent<UISprite>().atlas.texture.name = btnScript.GetComponent<UIButton>().normalSprite = "btn_not active";
                 }
 
                 // A stopped pad hides its indicator and is re-armed with _onPress. A playing pad
@@ -61,13 +57,9 @@ public class Btn_autoStop : MonoBehaviour
                 btnScript._onPress=true;
             }else{
                 if (btnScript._isLoop){
-                        var spr = btnScript.GetComponent<UIButton>();
-                        var tName = "3 scr_btn_active_with icon";
-                    btnScript.GetComponent<UISprite>().atlas.texture.name = spr.normalSprite = tName;
+                    btnScript.GetComponent<UISprite>().atlas.texture.name = btnScript.GetComponent<UIButton>().normalSprite = "3 scr_btn_active_with icon";
                 }else{
-                        var spr = btnScript.GetComponent<UIButton>();
-                        var tName = "btn_active";
-                    btnScript.GetComponent<UISprite>().atlas.texture.name = spr.normalSprite = tName;
+                    btnScript.GetComponent<UISprite>().atlas.texture.name = btnScript.GetComponent<UIButton>().normalSprite = "btn_active";
                 }
 
                 childOn.GetComponent<UISprite>().depth=3;

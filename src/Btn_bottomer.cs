@@ -69,7 +69,7 @@ public class Btn_bottomer : MonoBehaviour
         Btn_soundbottom[] btns =_btns.GetComponentsInChildren<Btn_soundbottom>();
         foreach (Btn_soundbottom _btn in btns)
         {
-            _btn.GetComponent<Btn_soundbottom>()._onPressVolume = true;
+            _btn._onPressVolume = true;
             _btn.GetComponent<UIButton>().normalSprite = _btn.GetComponent<UISprite>().atlas.texture.name = "5 scr_drumm btn_not active";
 
             GameObject child = _btn.transform.GetChild(0).gameObject;

@@ -30,8 +30,7 @@ public class Btn_control_6 : MonoBehaviour {
 		GetComponent<UIButton>().normalSprite="2 scr_row active";
 		
 		_AudioRecord.StopRecording();
-		string _path;
-		_path=_SaveFileCamera.GetComponent<SaveRecFiile>().path;
+		string _path=_SaveFileCamera.GetComponent<SaveRecFiile>().path;
 		
 		if( !string.IsNullOrEmpty(_path)){
 		_InfoSaveFile.GetComponentInChildren<UILabel>().text=_path;

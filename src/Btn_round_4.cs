@@ -12,16 +12,10 @@ public class Btn_round_4 : MonoBehaviour {
 			// Loop pads get the loop sprite and other pads the inactive sprite. The chosen name is
 			// written to both the atlas texture and the button.
 			if(_sound._isLoop==true){
-			UIButton __selected=_sound.GetComponent<UIButton>();
-			string _sprite="6 scr_music btn_with icon";
-			_sound.GetComponent<UISprite>().atlas.texture.name=_sprite;
-			__selected.normalSprite=_sprite;
+			_sound.GetComponent<UISprite>().atlas.texture.name=_sound.GetComponent<UIButton>().normalSprite="6 scr_music btn_with icon";
 			}
 			else{
-			UIButton __selected=_sound.GetComponent<UIButton>();
-			string _sprite="3 scr_btn_not active_with icon";
-			_sound.GetComponent<UISprite>().atlas.texture.name=_sprite;
-			__selected.normalSprite=_sprite;				
+			_sound.GetComponent<UISprite>().atlas.texture.name=_sound.GetComponent<UIButton>().normalSprite="3 scr_btn_not active_with icon";
 			}
 			
 		}

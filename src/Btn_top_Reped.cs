@@ -16,7 +16,7 @@ public class Btn_top_Reped : MonoBehaviour {
 			_isOnPress = false;
 			_onPress = true;
 			foreach(var ico in _btnIconReped){
-					ico.GetComponent<Btn_soundbottom>().GetComponent<UIButton>().normalSprite = "3 scr_btn_not active_with icon";
+					ico.normalSprite = "3 scr_btn_not active_with icon";
 			}
 		}else{
 			btn.GetComponent<UIButton>().normalSprite= btn.GetComponent<UIButton>().disabledSprite;
@@ -26,9 +26,9 @@ public class Btn_top_Reped : MonoBehaviour {
 				// Each button's _lab.text must parse to a valid 1-based index into its _sonds
 				// array.
 				if(ico.GetComponent<Btn_soundbottom>()._sonds[int.Parse(ico.GetComponent<Btn_soundbottom>()._lab.text)-1].isPlaying){
-					ico.GetComponent<Btn_soundbottom>().GetComponent<UIButton>().normalSprite = "5 scr_drumm btn_active";
+					ico.normalSprite = "5 scr_drumm btn_active";
 				}else{
-					ico.GetComponent<Btn_soundbottom>().GetComponent<UIButton>().normalSprite = "3 scr_btn music_not active";
+					ico.normalSprite = "3 scr_btn music_not active";
 				}
 			}
 		}

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.IO;
-using System.Collections.Generic;
 using System.Reflection;
 
 public class FolferDirect : MonoBehaviour {
@@ -11,7 +10,6 @@ public class FolferDirect : MonoBehaviour {
 		// Logs the names of files in the directory that holds the executing assembly.
 		string path = Assembly.GetExecutingAssembly().Location;
 		DirectoryInfo path1 = new DirectoryInfo(Path.GetDirectoryName(path));
-		List<string> ss = new List<string>();
 		foreach (var file in path1.GetFiles()) {
 			Debug.Log(file.Name);
 		}

@@ -16,7 +16,7 @@ public class MoverCursor : MonoBehaviour {
 	void Start () {
 	// Ratio of background widget size to screen pixels, which converts mouse position into widget
 	// units.
-	multi = new Vector2((float)_background.GetComponent<UIWidget>().width/(float)Screen.width, (float)_background.GetComponent<UIWidget>().height/(float)Screen.height);
+	multi = new Vector2((float)_background.GetComponent<UIWidget>().width/Screen.width, (float)_background.GetComponent<UIWidget>().height/Screen.height);
 	// Half-extent the cursor centre may move, so the cursor stays fully inside this widget.
 	x_max = GetComponent<UIWidget>().width/2f - _cursor.GetComponent<UIWidget>().width/2;
 	y_max = GetComponent<UIWidget>().height/2f - _cursor.GetComponent<UIWidget>().height/2;

@@ -145,7 +145,7 @@ public class Player : MonoBehaviour
 		else
 		{
 			
-			ui_play.GetComponent<UIButton>().SetState(UIButtonColor.State.Pressed, true);
+			ui_play.SetState(UIButtonColor.State.Pressed, true);
 			GetComponent<AudioSource>().Stop();
 		}
 		ui_play.normalSprite = playing ?"btn_play":"btn_play";

@@ -245,8 +245,7 @@ public class SaveRecFiile : MonoBehaviour
         for (int i = 0; i < dataSource.Length; i++)
         {
             intData[i] = (short)(dataSource[i] * rescaleFactor);
-            Byte[] byteArr = new Byte[2];
-            byteArr = BitConverter.GetBytes(intData[i]);
+            Byte[] byteArr = BitConverter.GetBytes(intData[i]);
             byteArr.CopyTo(bytesData, i * 2);
         }
 
@@ -323,7 +322,7 @@ public class SaveRecFiile : MonoBehaviour
     /// </summary>
     public float GetEstimatedWavSizeMB(AudioClip clip)
     {
-        return this.GetComponent<AudioSource>().clip.samples * this.GetComponent<AudioSource>().clip.channels * 2 / (float)1024 / (float)1024 ;
+        return this.GetComponent<AudioSource>().clip.samples * this.GetComponent<AudioSource>().clip.channels * 2 / 1024f / 1024f ;
     }
 
     // методы для создания пути

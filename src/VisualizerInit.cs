@@ -35,7 +35,7 @@ public class VisualizerInit : MonoBehaviour {
 	/// is 0.2.
 	/// </summary>
 	float V_middle(float V_min, float V_max, int V_n, int V_n_max){
-		return V_min + (V_max-V_min)*(float)(V_n)/(float)(V_n_max);
+		return V_min + (V_max-V_min)*(float)V_n/V_n_max;
 	}
 	
 	
@@ -46,11 +46,11 @@ public class VisualizerInit : MonoBehaviour {
 		numberright = null;
 		if (Obj_aud_list != null) {
 			V_sources_num ++;
-			AudioSource[] sauce = Obj_aud_list.GetComponents<AudioSource>();
+			AudioSource[] sources = Obj_aud_list.GetComponents<AudioSource>();
 			// The label must parse to a 1-based index of an AudioSource on Obj_aud_list. Channel 1
 			// is read as the right channel.
-			numberleft = sauce [int.Parse(_positionTxt.GetComponent<UILabel>().text) - 1].GetSpectrumData (numSamples, 0, FFTWindow.BlackmanHarris);
-			numberright = sauce [int.Parse(_positionTxt.GetComponent<UILabel>().text) - 1].GetSpectrumData (numSamples, 1, FFTWindow.BlackmanHarris);
+			numberleft = sources [int.Parse(_positionTxt.text) - 1].GetSpectrumData (numSamples, 0, FFTWindow.BlackmanHarris);
+			numberright = sources [int.Parse(_positionTxt.text) - 1].GetSpectrumData (numSamples, 1, FFTWindow.BlackmanHarris);
 			
 		}
 		if ( V_sources_num != 0) {
@@ -66,8 +66,7 @@ public class VisualizerInit : MonoBehaviour {
 					total[i]=v;
 				}
 			}
-			int V_n_max = 0;
-			V_n_max = V_ynum;
+			int V_n_max = V_ynum;
 			//VISUALIZE HORIZONTAL
 			float V_gap = (int)(numSamples * V_max_freq)/(float)(V_n_max);
 			for (int V_n = 0; V_n < V_n_max; V_n++) {
@@ -97,8 +96,8 @@ public class VisualizerInit : MonoBehaviour {
 	//PREEETY HORIZONTAL DEPENDING ON DISTANCE TO CENTER
 	void InitHorGrid(){
 		// Cells fill 98% of the frame with a 1% margin on each side.
-		float w_w = (float)(0.98f/V_xnum);
-		float w_h = (float)(0.98f/V_ynum);
+		float w_w = 0.98f/V_xnum;
+		float w_h = 0.98f/V_ynum;
 		for(int i = 0; i < V_xnum; i++){
 			for(int j=0; j < V_ynum; j++){
 				Vector3 pos = new Vector3(0f, 0f, 0f);
@@ -117,13 +116,13 @@ public class VisualizerInit : MonoBehaviour {
 				}else{
 					// Rows near the vertical centre are brightest, and the edge rows drop to
 					// V_dark.
-					f = V_dark + (1f-V_dark)*(1f - (float)(Mathf.Abs(V_ynum-1-j*2))/(float)(V_ynum-1));
+					f = V_dark + (1f-V_dark)*(1f - (float)Mathf.Abs(V_ynum-1-j*2)/(V_ynum-1));
 				}
 				TemporaryObject.GetComponent<UISprite>().color = new Vector4(V_middle(C_down.r, C_up.r, i, V_xnum)*f, V_middle(C_down.g, C_up.g, i, V_xnum)*f, V_middle(C_down.b, C_up.b, i, V_xnum)*f, V_middle(C_down.a, C_up.a, i, V_xnum));
 				TemporaryObject.GetComponent<UISprite>().alpha = 0;
 				// The array is indexed [row, column] and is 100x100, so V_xnum and V_ynum must
 				// stay at 100 or below.
-				Obj_clone [j, i] =  TemporaryObject.gameObject;
+				Obj_clone [j, i] =  TemporaryObject;
 			}
 		}
 	}
@@ -141,7 +140,7 @@ public class VisualizerInit : MonoBehaviour {
 				if(V_value_sum >= (float)(j+1)/V_xnum){
 					Obj_clone[i,j].GetComponent<UISprite>().alpha = 1;
 				}else{
-					Obj_clone[i,j].GetComponent<UISprite>().alpha = (V_value_sum - (float)j/(float)V_xnum)*V_xnum;
+					Obj_clone[i,j].GetComponent<UISprite>().alpha = (V_value_sum - (float)j/V_xnum)*V_xnum;
 					isEnd = true;
 				}
 			}
