@@ -49,7 +49,7 @@ public class Btn_soundbottom : MonoBehaviour
 				ind++;
 			}
 		}
-		return 3 + 3;
+		return 6;
 	}
 
 	private bool isRectNow(){

@@ -311,7 +311,7 @@ public class SaveRecFiile : MonoBehaviour
         fileStream.Write(datastring, 0, 4);
 
         // всего байт в песне
-        Byte[] subChunk2 = BitConverter.GetBytes((length - 44));
+        Byte[] subChunk2 = BitConverter.GetBytes(length - headerSize);
         fileStream.Write(subChunk2, 0, 4);
     }
 
