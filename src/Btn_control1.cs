@@ -65,12 +65,12 @@ public class Btn_control1 : MonoBehaviour
     /// </summary>
     string getNumberPress(string _num)
     {
-        int aa = Int32.Parse(_num);
+        int number = Int32.Parse(_num);
         
-        if(aa >= 5){aa = 1;}
-        else{aa += 1;}
+        if(number >= 5){number = 1;}
+        else{number += 1;}
 
-        return aa.ToString();
+        return number.ToString();
     }
 
     /// <summary>

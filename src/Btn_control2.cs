@@ -32,11 +32,11 @@ public class Btn_control2 : MonoBehaviour
     }
     string getNumberPress(string _num)
     {
-        int aa = Int32.Parse(_num);
-        if(aa >= 5){aa = 1;}
-        else{aa += 1;}
+        int number = Int32.Parse(_num);
+        if(number >= 5){number = 1;}
+        else{number += 1;}
 
-        return aa.ToString();
+        return number.ToString();
     }
 
 /// <summary>

@@ -54,8 +54,8 @@ public class Btn_soundbottom : MonoBehaviour
 
 	private bool isRectNow(){
 		Btn_soundbottom[] btnSound = _btnsAll.GetComponentsInChildren<Btn_soundbottom>();
-		foreach(var method in btnSound){
-			if(method._isRecNow)
+		foreach(var button in btnSound){
+			if(button._isRecNow)
 				return true;
 		}
 		return false;

@@ -9,8 +9,8 @@ public class FolferDirect : MonoBehaviour {
 		Debug.Log("123");
 		// Logs the names of files in the directory that holds the executing assembly.
 		string path = Assembly.GetExecutingAssembly().Location;
-		DirectoryInfo path1 = new DirectoryInfo(Path.GetDirectoryName(path));
-		foreach (var file in path1.GetFiles()) {
+		DirectoryInfo folder = new DirectoryInfo(Path.GetDirectoryName(path));
+		foreach (var file in folder.GetFiles()) {
 			Debug.Log(file.Name);
 		}
 	}

@@ -164,7 +164,7 @@ public class Player : MonoBehaviour
 		}
 	}
 
-	string TimeTotSring (float time)
+	string TimeToString (float time)
 	{
 		// 3725 s gives "1:02:05", and 125 s gives "02:05".
 		int hours =(int) (time / 3600);

@@ -28,7 +28,7 @@ public class UIOpenFileDialog : MonoBehaviour {
 	/// 0 is idle and 1 is set after a reload; at 2, on the next frame, the grid is laid out, once
 	/// the items destroyed by ClearScrollView are gone.
 	/// </summary>
-	private int doAlpha;
+	private int doReposition;
 	
 	/// <summary>
 	/// Set by the first close, so a later tap while the closing tween plays does nothing.
@@ -60,19 +60,19 @@ public class UIOpenFileDialog : MonoBehaviour {
 	
 	void Update()
 	{
-		if(doAlpha == 1)
+		if(doReposition == 1)
 		{
-			doAlpha++;
+			doReposition++;
 			
 		}
-		else if(doAlpha == 2)
+		else if(doReposition == 2)
 		{
 		
 			ui_grid.Reposition();
 			scrollView.ResetPosition();
 			scrollView.UpdateScrollbars();
 			
-			doAlpha = 0;
+			doReposition = 0;
 		}
 	}
 	
@@ -199,7 +199,7 @@ public class UIOpenFileDialog : MonoBehaviour {
 	        }
 			
 			// Starts the two-frame countdown in Update that repositions the grid.
-			doAlpha =1;
+			doReposition =1;
 		}
 		catch( UnauthorizedAccessException er)
 		{

@@ -19,15 +19,15 @@ public class BtnCode : MonoBehaviour {
 	}
     void OnClick()
     {
-       UILabel L = _lable.GetComponent<UILabel>();
+       UILabel label = _lable.GetComponent<UILabel>();
        UISprite _btn = GetComponent<UISprite>(); 
         // Each click flips the shared state, swapping the label text and the grey/white tint.
         if(_isPress == true){
-            L.text ="Кнопка не нажата";
+            label.text ="Кнопка не нажата";
             _btn.color = Color.white;
             _isPress = false;
         }else{
-            L.text ="Кнопка нажата";
+            label.text ="Кнопка нажата";
             _btn.color = Color.grey;
             _isPress = true;
         }

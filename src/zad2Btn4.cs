@@ -19,15 +19,15 @@ public class Zad2Btn4 : MonoBehaviour {
     {
         // Tints the sprite on _btn4 rather than this object, while playback uses this object's
         // AudioSource.
-        UISprite _b = _btn4.GetComponent<UISprite>();
+        UISprite _btn = _btn4.GetComponent<UISprite>();
         if(_isPress == true){
             
-            _b.color = Color.white;
+            _btn.color = Color.white;
             _isPress = false;
             GetComponent<AudioSource>().Stop();
         }else{
             
-            _b.color = Color.grey;
+            _btn.color = Color.grey;
             _isPress = true;
             GetComponent<AudioSource>().Play();
         }
