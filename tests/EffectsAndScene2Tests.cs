@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 10: delay and reverb on the output through EffectRack, as the engine calls it; BassBooster and Filter.</summary>
+/// <summary>Delay and reverb on the output through EffectRack, as the engine calls it; BassBooster and Filter.</summary>
 public class EffectTests
 {
 	/// <summary>Sets the rack on scene1's main camera, then runs frames so that its Update applies the settings.</summary>
@@ -122,7 +122,7 @@ public class EffectTests
 	}
 }
 
-/// <summary>Job 13, scene2's exercises, through the host's commands.</summary>
+/// <summary>scene2's exercises, through the host's commands.</summary>
 public class Scene2Tests
 {
 	const string Grey = "RGBA(0.5, 0.5, 0.5, 1)", White = "RGBA(1, 1, 1, 1)";

@@ -6,7 +6,7 @@ using System.Text;
 using UnityEngine;
 using Xunit;
 
-/// <summary>scene1 through the host: one test for each of the jobs 1–9, 11 and 12, then the rules they rest on.</summary>
+/// <summary>scene1 through the host: one test for each of its tasks, then the rules they rest on.</summary>
 public class Scene1Tests
 {
 	const string Track = "/sdcard/Music/NewTrack.wav";
@@ -67,7 +67,7 @@ public class Scene1Tests
 		return s.Run (new [] { "click Round_2", "click Btn_bottom_1" }.Concat (clicks).Concat (new [] { "wait 0.1" }).ToArray ());
 	}
 
-	// Job 1
+	// Pads
 	[Fact]
 	public void PadTapPlaysAndLightsUntilTheNextTapOrTheSoundsEnd ()
 	{
@@ -86,7 +86,7 @@ public class Scene1Tests
 		}
 	}
 
-	// Job 2
+	// Variation
 	[Fact]
 	public void VariationCountsUpStopsEveryPadAndMarksRound6 ()
 	{
@@ -101,7 +101,7 @@ public class Scene1Tests
 		}
 	}
 
-	// Job 3
+	// Modes
 	[Fact]
 	public void RoundButtonsMarkOneModeAtATimeAndReArmThePads ()
 	{
@@ -121,7 +121,7 @@ public class Scene1Tests
 		}
 	}
 
-	// Job 4
+	// Filter screen
 	[Fact]
 	public void FilterScreenPlaysThePadsSoundFiltersWhilePoweredAndBackStopsIt ()
 	{
@@ -142,7 +142,7 @@ public class Scene1Tests
 		}
 	}
 
-	// Job 5
+	// Loop
 	[Fact]
 	public void LoopModeShowsLoopIconsATapLoopsThePadAndBtnRepedSwitchesIcons ()
 	{
@@ -161,7 +161,7 @@ public class Scene1Tests
 		}
 	}
 
-	// Job 6
+	// Files
 	[Fact]
 	public void FolderModeLeavesPadOneWhoseTapOpensTheFileDialogThatCancelBackgroundAndBackClose ()
 	{
@@ -179,7 +179,7 @@ public class Scene1Tests
 		}
 	}
 
-	// Job 7
+	// Drum mode
 	[Fact]
 	public void DrumModeSlidesThePanelsAndPadTapsSwitchTheDrumSprite ()
 	{
@@ -195,7 +195,7 @@ public class Scene1Tests
 		}
 	}
 
-	// Job 8
+	// Step line
 	[Fact]
 	public void StepLineOpensFromRound5AndPlaysSwitchedOnCellsAsTheLinePasses ()
 	{
@@ -211,7 +211,7 @@ public class Scene1Tests
 		}
 	}
 
-	// Job 9
+	// Recording
 	[Fact]
 	public void RecButtonWritesWhatIsHeardToNewTrackAndShowsThePath ()
 	{
@@ -232,7 +232,7 @@ public class Scene1Tests
 		});
 	}
 
-	// Job 11
+	// Visualizer
 	[Fact]
 	public void VisualizerBarsAndMeterFollowPadOnesSound ()
 	{
@@ -252,7 +252,7 @@ public class Scene1Tests
 		});
 	}
 
-	// Job 12
+	// Scene switch and Btn_top
 	[Fact]
 	public void BtnTopSwitchesItsSpriteAndTheScenesSwitchBothWays ()
 	{
@@ -287,7 +287,7 @@ public class Scene1Tests
 		}
 	}
 
-	// Job 2's counter
+	// The variation's counter
 	[Fact]
 	public void VariationWrapsFromFiveToOne ()
 	{
@@ -309,7 +309,7 @@ public class Scene1Tests
 		}
 	}
 
-	// Job 6's dialog and loading
+	// The file dialog and loading
 	[Fact]
 	public void FileDialogListsFoldersAndSmallMp3AndWavFilesWithUpBelowTheRoot ()
 	{
@@ -344,7 +344,7 @@ public class Scene1Tests
 		});
 	}
 
-	// Job 9's file
+	// The recorded file
 	[Fact]
 	public void RecordedWavHasAStereo16BitPcmHeaderAndAboutASecondOfData ()
 	{
@@ -406,7 +406,7 @@ public class Scene1Tests
 		}
 	}
 
-	// Job 4's power switch
+	// The filter screen's power switch
 	[Fact]
 	public void PowerSwitchesThePadsFilterFlagAndTheMixerFollowsTheDragOnlyWhileOn ()
 	{
@@ -425,7 +425,7 @@ public class Scene1Tests
 		}
 	}
 
-	// Job 8's line
+	// The step line's columns
 	[Fact]
 	public void StepLineColumnsPlayAtTheirPlaceOnTheLine ()
 	{
