@@ -59,7 +59,7 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Running ()
 		{
-			return Objects ().ToList ().Where (go => go.activeInHierarchy)
+			return Objects ().Where (go => go.activeInHierarchy)
 				.SelectMany (go => go.components.OfType<MonoBehaviour> ()).ToList ();
 		}
 
